@@ -1,0 +1,14 @@
+using FMODUnity;
+using Stateful;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace BalsaCore.Sim {
+    #region Enums
+    public enum LiftModel {
+        Standard, ControlSurface
+    }
+
+
+    #endregion
+}
