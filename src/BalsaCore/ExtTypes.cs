@@ -1,9 +1,5 @@
 using System;
 using BalsaCore.Scenery;
-using ClientAPI;
-using ISL.Shaders;
-using Packets;
-using Stateful;
 using UnityEngine;
 
 namespace BalsaCore {

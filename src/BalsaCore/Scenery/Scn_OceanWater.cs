@@ -1,5 +1,4 @@
 using System;
-using Knossos.FX;
 using UnityEngine;
 
 namespace BalsaCore.Scenery

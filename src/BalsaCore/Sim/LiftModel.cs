@@ -1,5 +1,4 @@
 using FMODUnity;
-using Stateful;
 using UnityEngine;
 using UnityEngine.Serialization;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Threading;
 using uGIF;
-using Unity.Collections;
 using UnityEngine;
 using UnityEngine.Rendering;
 

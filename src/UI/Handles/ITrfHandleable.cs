@@ -1,8 +1,5 @@
 using BalsaCore;
 using NaughtyAttributes;
-using Stateful;
-using UI.Popups;
-using UI.ProceduralImage;
 using UnityEngine;
 using UnityEngine.Events;
 

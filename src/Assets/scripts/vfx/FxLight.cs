@@ -1,4 +1,3 @@
-using FloatingUtil;
 using System;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using FloatingUtil;
 using NaughtyAttributes;
 using System;
 using UnityEngine;

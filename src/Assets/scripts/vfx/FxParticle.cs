@@ -1,5 +1,4 @@
 using BalsaCore.Sim.FloatingOriginBehaviours;
-using FloatingUtil;
 using System;
 using UnityEngine;
 
