@@ -55,7 +55,7 @@ public class FSWaypointMarker : FSMarker
     private void DrawLink(FSMarker w0, FSMarker w1)
     {
         Vector3 dpos = w1.GetPosition() - w0.GetPosition();
-        float l = Mathf.Min(1.0f, dpos.magnitude);
+        float l = Mathf.Max(1.0f, dpos.magnitude);
         dpos /= l;
         DLR.DrawArrow2(w0.GetPosition(), dpos * Mathf.Max(1, (l - 1.0f)), Color.gray, 1);
     }
