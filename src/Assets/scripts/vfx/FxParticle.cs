@@ -37,7 +37,7 @@ namespace Assets.scripts.vfx
             {
                 _floatingPfx = gameObject.AddComponent<FloatingParticleFX>();
                 _floatingPfx.Init(pSystem);
-                OnSetIntensity(Intensity);
+                OnSetIntensity(GetFxIntensity(Intensity));
             }
         }
 
