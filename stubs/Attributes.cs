@@ -10,7 +10,7 @@ namespace UnityEngine
 
     public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
     public class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-    public class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+    public class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } }
     public class ColorUsageAttribute : PropertyAttribute { public ColorUsageAttribute(bool showAlpha, bool hdr) { } }
     public class GradientUsageAttribute : PropertyAttribute { public GradientUsageAttribute(bool hdr) { } }
 
@@ -32,7 +32,6 @@ namespace UnityEngine
     {
         public Type m_Type0, m_Type1;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
 }
 
@@ -49,7 +48,6 @@ namespace UnityEngine.Networking
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
@@ -61,13 +59,7 @@ namespace UnityEngine.Events
         protected readonly List<TAction> listeners = new List<TAction>();
         public void AddListener(TAction call) => listeners.Add(call);
         public void RemoveListener(TAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         protected IEnumerable<TAction> Calls => listeners.ToArray();
-    }
-
-    public class UnityEvent : UnityEventBase<UnityAction>
-    {
-        public void Invoke() { foreach (var c in Calls) c(); }
     }
 
     public class UnityEvent<T0> : UnityEventBase<UnityAction<T0>>
@@ -82,11 +74,9 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0, T1, T2> : UnityEventBase<UnityAction<T0, T1, T2>>
     {
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (var c in Calls) c(arg0, arg1, arg2); }
     }
 
     public class UnityEvent<T0, T1, T2, T3> : UnityEventBase<UnityAction<T0, T1, T2, T3>>
     {
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { foreach (var c in Calls) c(arg0, arg1, arg2, arg3); }
     }
 }

@@ -51,7 +51,6 @@ namespace UnityEngine
         public bool isPlaying => playing;
         public bool isPaused => paused;
         public bool isStopped => !playing && !paused;
-        public int particleCount => alive.Count;
 
         IEnumerable<ParticleSystem> Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this };
 
@@ -86,13 +85,8 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public int samples { get; private set; }
-        public int channels { get; private set; }
-        public int frequency { get; private set; }
-        public float length => (float)samples / frequency;
-
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-            new AudioClip { objectName = name, samples = lengthSamples, channels = channels, frequency = frequency };
+            new AudioClip { objectName = name };
     }
 
     public class AudioSource : Behaviour
@@ -132,8 +126,6 @@ namespace UnityEngine
         public Vector3 point;
         public Vector3 normal;
         public float distance;
-        public Collider collider;
-        public Transform transform => collider?.transform;
     }
 
     public class Collider : Component
@@ -187,8 +179,7 @@ namespace UnityEngine
             {
                 point = ray.origin + ray.direction * tEnter,
                 normal = transform.TransformDirection(localNormal),
-                distance = tEnter,
-                collider = this
+                distance = tEnter
             };
             return true;
         }

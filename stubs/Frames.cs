@@ -75,7 +75,6 @@ namespace UnityEngine.SceneManagement
     {
         /// <summary>Unloads the current scene: every root object not marked DontDestroyOnLoad is
         /// destroyed. The loaded scene brings nothing, as no scene files exist here.</summary>
-        public static void LoadScene(int sceneBuildIndex) => Unload();
         public static void LoadScene(string sceneName) => Unload();
 
         static void Unload()

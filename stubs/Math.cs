@@ -10,30 +10,12 @@ namespace UnityEngine
 
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-        public static Vector2 zero => new Vector2(0f, 0f);
         public static Vector2 one => new Vector2(1f, 1f);
 
-        public float sqrMagnitude => x * x + y * y;
         public float magnitude => MathF.Sqrt(x * x + y * y);
-        public Vector2 normalized
-        {
-            get { float m = magnitude; return m > 1e-5f ? this / m : zero; }
-        }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
         public static Vector2 operator *(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-
-        // Approximate, as the engine: squared distance below 1e-10.
-        public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
-        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
-
-        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
         public bool Equals(Vector2 other) => x == other.x && y == other.y;
         public override bool Equals(object other) => other is Vector2 v && Equals(v);
@@ -47,7 +29,6 @@ namespace UnityEngine
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
         public static Vector3 one => new Vector3(1f, 1f, 1f);
@@ -66,18 +47,12 @@ namespace UnityEngine
         public static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
         public static Vector3 Project(Vector3 vector, Vector3 onNormal)
         {
             float sqr = Dot(onNormal, onNormal);
             if (sqr < Mathf.Epsilon) return zero;
             return onNormal * (Dot(vector, onNormal) / sqr);
         }
-        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static Vector3 Normalize(Vector3 v)
         {
             float m = v.magnitude;
@@ -115,19 +90,12 @@ namespace UnityEngine
 
         public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-        public static Vector4 zero => new Vector4(0f, 0f, 0f, 0f);
-
         public float sqrMagnitude => x * x + y * y + z * z + w * w;
 
-        public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
         public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
-        public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
 
         public static bool operator ==(Vector4 a, Vector4 b) => (a - b).sqrMagnitude < 1e-10f;
         public static bool operator !=(Vector4 a, Vector4 b) => !(a == b);
-
-        public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0f);
-        public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
 
         public bool Equals(Vector4 o) => x == o.x && y == o.y && z == o.z && w == o.w;
         public override bool Equals(object other) => other is Vector4 v && Equals(v);
@@ -155,46 +123,6 @@ namespace UnityEngine
             return qy * qx * qz;
         }
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
-
-        // Degrees in [0, 360), inverse of Euler.
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                Quaternion q = Normalize(this);
-                float r02 = 2f * (q.x * q.z + q.w * q.y);
-                float r22 = 1f - 2f * (q.x * q.x + q.y * q.y);
-                float r10 = 2f * (q.x * q.y + q.w * q.z);
-                float r11 = 1f - 2f * (q.x * q.x + q.z * q.z);
-                float r12 = 2f * (q.y * q.z - q.w * q.x);
-                float r00 = 1f - 2f * (q.y * q.y + q.z * q.z);
-                float r01 = 2f * (q.x * q.y - q.w * q.z);
-                float sx = Mathf.Clamp(-r12, -1f, 1f);
-                float ex, ey, ez;
-                if (MathF.Abs(sx) < 0.99999f)
-                {
-                    ex = MathF.Asin(sx);
-                    ey = MathF.Atan2(r02, r22);
-                    ez = MathF.Atan2(r10, r11);
-                }
-                else if (sx > 0f)
-                {
-                    ex = MathF.PI * 0.5f; ez = 0f; ey = MathF.Atan2(r01, r00);
-                }
-                else
-                {
-                    ex = -MathF.PI * 0.5f; ez = 0f; ey = MathF.Atan2(-r01, r00);
-                }
-                return new Vector3(Wrap360(ex * Mathf.Rad2Deg), Wrap360(ey * Mathf.Rad2Deg), Wrap360(ez * Mathf.Rad2Deg));
-            }
-        }
-
-        static float Wrap360(float a)
-        {
-            a %= 360f;
-            if (a < 0f) a += 360f;
-            return a >= 360f || a == 0f ? 0f : a;
-        }
 
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
@@ -263,19 +191,12 @@ namespace UnityEngine
 
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float d = MathF.Min(MathF.Abs(Dot(a, b)), 1f);
-            return d > 1f - 1e-6f ? 0f : MathF.Acos(d) * 2f * Mathf.Rad2Deg;
-        }
-
         public static Quaternion Normalize(Quaternion q)
         {
             float m = MathF.Sqrt(Dot(q, q));
             if (m < Mathf.Epsilon) return identity;
             return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
-        public void Normalize() => this = Normalize(this);
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -340,11 +261,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
-
-        public Vector4 GetColumn(int index) =>
-            new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
 
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
@@ -436,16 +352,9 @@ namespace UnityEngine
         public static Color blue => new Color(0f, 0f, 1f, 1f);
         public static Color cyan => new Color(0f, 1f, 1f, 1f);
         public static Color magenta => new Color(1f, 0f, 1f, 1f);
-        public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-        public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1f);
 
         public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
-        public static Color operator *(float d, Color c) => c * d;
-        public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-        public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-        public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-        public static Color operator /(Color c, float d) => new Color(c.r / d, c.g / d, c.b / d, c.a / d);
 
         // Approximate, like the engine's comparison through Vector4.
         public static bool operator ==(Color x, Color y) =>
@@ -493,85 +402,27 @@ namespace UnityEngine
         public const float Rad2Deg = 180f / MathF.PI;
 
         public static float Abs(float f) => MathF.Abs(f);
-        public static int Abs(int v) => Math.Abs(v);
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
-        public static float Min(params float[] values)
-        {
-            if (values.Length == 0) return 0f;
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i];
-            return m;
-        }
-        public static float Max(params float[] values)
-        {
-            if (values.Length == 0) return 0f;
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
-            return m;
-        }
-        public static int Min(params int[] values)
-        {
-            if (values.Length == 0) return 0;
-            int m = values[0];
-            for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i];
-            return m;
-        }
-        public static int Max(params int[] values)
-        {
-            if (values.Length == 0) return 0;
-            int m = values[0];
-            for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
-            return m;
-        }
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-        public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
 
-        public static float Sqrt(float f) => MathF.Sqrt(f);
-        public static float Pow(float f, float p) => MathF.Pow(f, p);
-        public static float Exp(float p) => MathF.Exp(p);
-        public static float Log(float f) => MathF.Log(f);
-        public static float Log(float f, float p) => MathF.Log(f, p);
         public static float Sin(float f) => MathF.Sin(f);
         public static float Cos(float f) => MathF.Cos(f);
-        public static float Tan(float f) => MathF.Tan(f);
-        public static float Asin(float f) => MathF.Asin(f);
-        public static float Acos(float f) => MathF.Acos(f);
-        public static float Atan2(float y, float x) => MathF.Atan2(y, x);
 
-        public static float Floor(float f) => MathF.Floor(f);
         public static int FloorToInt(float f) => (int)MathF.Floor(f);
-        public static float Ceil(float f) => MathF.Ceiling(f);
-        public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
         // Halves go to the even neighbour, as the engine.
-        public static float Round(float f) => MathF.Round(f);
         public static int RoundToInt(float f) => (int)MathF.Round(f);
         public static float Sign(float f) => f >= 0f ? 1f : -1f;
 
         public static bool Approximately(float a, float b) =>
             MathF.Abs(b - a) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), Epsilon * 8f);
-
-        public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0f, length);
-
-        public static float SmoothStep(float from, float to, float t)
-        {
-            t = Clamp01(t);
-            t = -2f * t * t * t + 3f * t * t;
-            return to * t + from * (1f - t);
-        }
-
-        public static float MoveTowards(float current, float target, float maxDelta)
-        {
-            if (MathF.Abs(target - current) <= maxDelta) return target;
-            return current + Sign(target - current) * maxDelta;
-        }
     }
 
     public struct Plane
@@ -584,8 +435,6 @@ namespace UnityEngine
             normal = Vector3.Normalize(inNormal);
             distance = -Vector3.Dot(normal, inPoint);
         }
-
-        public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(normal, point) + distance;
 
         // Parallel: false, enter 0. Otherwise enter is the signed distance along the ray; true only if in front.
         public bool Raycast(Ray ray, out float enter)
@@ -610,8 +459,6 @@ namespace UnityEngine
 
         public Vector3 origin { get; set; }
         public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
-
-        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 
     public static class Random
@@ -670,8 +517,6 @@ namespace UnityEngine
             }
         }
 
-        public int length => m_Keys.Length;
-
         // End values held; cubic Hermite inside (weights ignored); an infinite tangent steps.
         public float Evaluate(float t)
         {
@@ -691,26 +536,6 @@ namespace UnityEngine
                  + (-2f * s3 + 3f * s2) * k1.value + (s3 - s2) * dt * m1;
         }
 
-        // Inserts a key with a smooth tangent (slope between its neighbours); -1 if a key already has that time.
-        public int AddKey(float time, float value)
-        {
-            foreach (var k in m_Keys) if (k.time == time) return -1;
-            int index = 0;
-            while (index < m_Keys.Length && m_Keys[index].time < time) index++;
-            float tangent = 0f;
-            if (index > 0 && index < m_Keys.Length)
-            {
-                Keyframe p = m_Keys[index - 1], q = m_Keys[index];
-                tangent = (q.value - p.value) / (q.time - p.time);
-            }
-            var list = new Keyframe[m_Keys.Length + 1];
-            Array.Copy(m_Keys, 0, list, 0, index);
-            list[index] = new Keyframe(time, value, tangent, tangent);
-            Array.Copy(m_Keys, index, list, index + 1, m_Keys.Length - index);
-            m_Keys = list;
-            return index;
-        }
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
@@ -718,9 +543,6 @@ namespace UnityEngine
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent),
                                       new Keyframe(timeEnd, valueEnd, tangent, 0f));
         }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value) =>
-            new AnimationCurve(new Keyframe(timeStart, value, 0f, 0f), new Keyframe(timeEnd, value, 0f, 0f));
     }
 
     public struct GradientColorKey

@@ -213,8 +213,6 @@ namespace UnityEngine
             return default;
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             Hierarchy().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
@@ -303,15 +301,11 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public string tag { get => go.tag; set => go.tag = value; }
         internal override string GetName() => go.name;
         internal override void SetName(string value) => go.name = value;
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
 
@@ -380,15 +374,6 @@ namespace UnityEngine
             foreach (var co in coroutines) co.done = true;
             coroutines.Clear();
         }
-
-        public void StopCoroutine(Coroutine co)
-        {
-            if (co == null) return;
-            co.done = true;
-            coroutines.Remove(co);
-        }
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     /// <summary>Calls a script's message method by name, as the engine does, whatever its access.</summary>

@@ -85,7 +85,6 @@ namespace UnityEngine
 
         public void SetPixel(int x, int y, Color color) => pixels[y * width + x] = color;
         public Color GetPixel(int x, int y) => pixels[Wrap(y, height) * width + Wrap(x, width)];
-        public void Apply() { }
 
         int Wrap(int i, int size) => wrapMode == TextureWrapMode.Clamp ? Mathf.Clamp(i, 0, size - 1) : ((i % size) + size) % size;
 
@@ -163,9 +162,7 @@ namespace UnityEngine
         public int GetInt(string name) => (int)GetFloat(name);
         public void EnableKeyword(string keyword) => keywords.Add(keyword);
         public void DisableKeyword(string keyword) => keywords.Remove(keyword);
-        public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
         public void SetOverrideTag(string tag, string value) => tags[tag] = value;
-        public string GetTag(string tag, bool searchFallbacks) => tags.TryGetValue(tag, out var v) ? v : "";
     }
 
     public class Mesh : Object
@@ -192,7 +189,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material[] shared = new Material[0];
         bool instanced;
 
@@ -235,7 +231,6 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         readonly List<Vector3> points = new List<Vector3>();
-        public int positionCount => points.Count;
         public void AddPosition(Vector3 position) => points.Add(position);
 
         public int GetPositions(Vector3[] positions)
@@ -278,11 +273,8 @@ namespace UnityEngine
         }
     }
 
-    public enum LightType { Spot, Directional, Point }
-
     public class Light : Behaviour
     {
-        public LightType type = LightType.Point;
         public float intensity = 1f;
         public Color color = Color.white;
     }

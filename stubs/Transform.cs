@@ -16,9 +16,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get => parentValue; set => SetParent(value); }
-        public Transform root => parentValue == null ? this : parentValue.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public int GetSiblingIndex() => parentValue == null ? Object.allGameObjects.Where(g => g.transform.parent == null).ToList().IndexOf(gameObject) : parentValue.children.IndexOf(this);
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
@@ -57,9 +54,6 @@ namespace UnityEngine
             get => parentValue == null ? localRotation : parentValue.rotation * localRotation;
             set => localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
         }
-
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public Vector3 lossyScale
         {
