@@ -282,8 +282,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
-        public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters[name] = false;
+        public void SetTrigger(string name) => parameters[name ?? ""] = true;
+        public void ResetTrigger(string name) => parameters[name ?? ""] = false;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v;
     }
 }
