@@ -60,12 +60,7 @@ namespace UnityEngine
     public class Resources
     {
         /// <summary>Every object alive, inactive ones included.</summary>
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object
-        {
-            var all = Object.allGameObjects.ToList();
-            if (typeof(T) == typeof(GameObject)) return all.Cast<T>().ToArray();
-            return all.SelectMany(g => g.components).OfType<T>().ToArray();
-        }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.Among<T>(Object.allGameObjects);
     }
 }
 

@@ -55,11 +55,14 @@ namespace UnityEngine
             go.dontDestroyOnLoad = true;
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object => Among<T>(allGameObjects.Where(g => g.activeInHierarchy));
+
+        /// <summary>The given objects, or their components, of type T.</summary>
+        internal static T[] Among<T>(IEnumerable<GameObject> objects) where T : Object
         {
-            var active = allGameObjects.Where(g => g.activeInHierarchy).ToList();
-            if (typeof(T) == typeof(GameObject)) return active.Cast<T>().ToArray();
-            return active.SelectMany(g => g.components).OfType<T>().ToArray();
+            var list = objects.ToList();
+            if (typeof(T) == typeof(GameObject)) return list.Cast<T>().ToArray();
+            return list.SelectMany(g => g.components).OfType<T>().ToArray();
         }
 
         public static T Instantiate<T>(T original) where T : Object
