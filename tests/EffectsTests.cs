@@ -112,6 +112,11 @@ public class EffectsTests : SceneTest
         Assert.True(ps.main.startColor.color == new Color(0.5f, 0.5f, 0.5f));
         fx.SetIntensity(0f);
         Assert.True(ps.isStopped);
+
+        // the intensity a scene loads with reaches the system through the curve too
+        var curved = new GameObject("curved").AddComponent<ParticleSystem>();
+        Load<FXParticle>(curved.gameObject, "emission", new Vector2(0, 100), "_intensity", 0.5f, "useIntensityCurve", true);
+        Assert.Equal(25f, curved.emission.rateOverTimeMultiplier, 3);
     }
 
     [Fact]
