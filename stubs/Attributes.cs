@@ -74,9 +74,11 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0, T1, T2> : UnityEventBase<UnityAction<T0, T1, T2>>
     {
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (var c in Calls) c(arg0, arg1, arg2); }
     }
 
     public class UnityEvent<T0, T1, T2, T3> : UnityEventBase<UnityAction<T0, T1, T2, T3>>
     {
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { foreach (var c in Calls) c(arg0, arg1, arg2, arg3); }
     }
 }

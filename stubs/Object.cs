@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -153,7 +154,9 @@ namespace UnityEngine
             }
             if (type.IsPrimitive || type.IsEnum || type == typeof(string) || !type.IsDefined(typeof(SerializableAttribute), false) || type.Assembly == typeof(Object).Assembly)
                 return value;
-            var clone = type.IsValueType ? value : Activator.CreateInstance(type, true);
+            var clone = type.IsValueType ? value
+                : type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type);
             CopyFields(value, clone, null, map, depth + 1);
             return clone;
         }

@@ -21,6 +21,8 @@ public class DecalTests : SceneTest
         Assert.Same(lib, DecalBase.BaseInstance);
         Assert.Same(blank, DecalBase.BlankTexture);
 
+        var first = new Decal(0, Color.red, Vector3.zero, Quaternion.identity, null, 0, 1, 0, false, Decal.Clipping.Set);
+        Assert.Same(so[0].decal, Get<Texture2D>(first, "decal"));
         var d = new Decal(1, Color.red, Vector3.zero, Quaternion.identity, null, 0, 1, 0, false, Decal.Clipping.Set);
         Assert.Same(so[1].decal, Get<Texture2D>(d, "decal"));
         Assert.True(Get<Vector4>(d, "decalUV") == new Vector4(0, 0, 1, 1));

@@ -42,11 +42,10 @@ namespace BalsaCore.Decals {
 		public int DecalID => decalID;
 
 		/// <summary>
-		/// Reloads the texture only when the ID changes. Because the default decalID is 0,
-		/// SetDecal(0) on a new decal never loads a texture.
+		/// Reloads the texture when the ID changes or no texture is loaded yet.
 		/// </summary>
 		public void SetDecal(int decalID) {
-			if (decalID != this.decalID) {
+			if (decalID != this.decalID || decal == null) {
 				this.decalID = decalID;
 				this.decal = DecalBase.GetDecalTexture(decalID, ref decalUV);
 			}
