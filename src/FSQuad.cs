@@ -127,8 +127,8 @@ public struct FSQuad
 
     public Matrix4x4 GetLocalToWorldMatrix()
     {
-        // The scale divides by size, so local units span the quad; a zero size gives infinities,
-        // and then the inverse fails.
-        return Matrix4x4.TRS(position, GetRotation(), new Vector3(1.0f / size.x, 1.0f / size.y, 1));
+        // The scale is the size, so local -0.5..0.5 spans the quad; a zero size gives a singular
+        // matrix, and then the inverse fails.
+        return Matrix4x4.TRS(position, GetRotation(), new Vector3(size.x, size.y, 1));
     }
 }

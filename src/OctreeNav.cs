@@ -227,9 +227,11 @@ public static class OctreeNav
         // Adds half a cell before truncating, which undoes the half-cell subtraction done by
         // callers. For example, with atLevel 2 the node size is rootsize/4.
         rpos = rpos + Vector3d.one * nodeSize * 0.5;
-        ulong x = (ulong)(rpos.x / nodeSize);
-        ulong y = (ulong)(rpos.y / nodeSize);
-        ulong z = (ulong)(rpos.z / nodeSize);
+        // Within half a cell of the upper faces the last cell is taken.
+        ulong last = (ulong)d - 1;
+        ulong x = System.Math.Min((ulong)(rpos.x / nodeSize), last);
+        ulong y = System.Math.Min((ulong)(rpos.y / nodeSize), last);
+        ulong z = System.Math.Min((ulong)(rpos.z / nodeSize), last);
         address = OctreeNav.EncodeAddress(x, y, z, atLevel);
         // add level marker, first set bit would be our level marker
         address |= 1ul << (atLevel * 3);

@@ -80,6 +80,13 @@ namespace UnityEngine
             return n;
         }
 
+        /// <summary>Emits count particles at once at the emitter, up to maxParticles.</summary>
+        public void Emit(int count)
+        {
+            var at = space == ParticleSystemSimulationSpace.World ? transform.position : Vector3.zero;
+            for (int i = 0; i < count && alive.Count < maxParticlesValue; i++) alive.Add(new Particle { position = at });
+        }
+
         public void SetParticles(Particle[] particles, int size) => alive = particles.Take(Math.Min(size, maxParticlesValue)).ToList();
     }
 

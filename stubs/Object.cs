@@ -291,10 +291,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Every primitive shares the one default material, as in the engine.</summary>
+        static Material defaultMaterial;
+
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             var go = new GameObject(type.ToString());
-            go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
+            go.AddComponent<MeshRenderer>().sharedMaterial = defaultMaterial ??= new Material(Shader.Find("Standard"));
             if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
             else go.AddComponent<MeshCollider>();
             return go;

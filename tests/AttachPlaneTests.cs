@@ -46,7 +46,7 @@ public class AttachPlaneTests : SceneTest
         Assert.False(q.Raycast(new Ray(new Vector3(1, 1, 5), Vector3.forward), out _, out _, true));
 
         Assert.Equal((new Vector2(4.5f, 4), new Vector2(2, 4)), (q.WithSizeOffset(new Vector4(2, 1, 0.5f, 0)).size, q.size));
-        AssertNear(new Vector3(3, 4, 1), q.GetLocalToWorldMatrix().MultiplyPoint(new Vector3(4, 8, 1)));
-        AssertNear(new Vector3(4, 8, 1), q.GetWorldToLocalMatrix().MultiplyPoint(new Vector3(3, 4, 1)));
+        AssertNear(new Vector3(2, 4, 1), q.GetLocalToWorldMatrix().MultiplyPoint(new Vector3(0.5f, 0.5f, 1)));
+        AssertNear(new Vector3(0.5f, 0.5f, 1), q.GetWorldToLocalMatrix().MultiplyPoint(new Vector3(2, 4, 1)));
     }
 }

@@ -72,6 +72,9 @@ public class ConfigValueTests : SceneTest
         var atRoot = new ModuleComponent();
         Assert.Same(root.gameObject.AddComponent<Light>(), atRoot.Init<Light>(root));
         Assert.Equal(new Component[] { tip, root }, new[] { compPath.comp, atRoot.comp });
+        var missing = new ModuleComponent();
+        ((IConfigValue)missing).Parse("arm/none");
+        Assert.Null(missing.Init<Light>(root));
     }
 
     [Fact]

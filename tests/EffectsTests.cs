@@ -89,11 +89,14 @@ public class EffectsTests : SceneTest
 
         // in edit mode the shared material is edited when the inspector changes
         UnityEditor.EditorApplication.isPlaying = false;
-        var shared = new Material(Shader.Find("Standard"));
+        var shared = new Material(Shader.Find("Standard")) { color = Color.red };
         r.sharedMaterial = shared;
         Set(fx, "_intensity", 1f);
         go.SendMessage("OnValidate");
         Assert.True(shared.color == Color.white);
+        go.SendMessage("OnValidate");
+        fx.Revert();
+        Assert.True(shared.color == Color.red);
     }
 
     [Fact]

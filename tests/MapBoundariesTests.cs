@@ -38,6 +38,8 @@ public class MapBoundariesTests : SceneTest
         b.playerThreshold.colorMask = ColorChannels.Red | ColorChannels.Blue;
         Assert.Equal(Level.Warn, Scn_MapBoundaries.TestWPosForPlayer(new Vector3(25, 0, -25), out v));
         Assert.Equal(0.7, v, 5);
+        b.playerThreshold.warn = 0;
+        Assert.Equal(Level.None, Scn_MapBoundaries.TestWPosForPlayer(new Vector3(25, 0, -25), out _));
         var c = new Color(0.1f, 0.2f, 0.3f, 0.4f);
         Assert.Equal(0.3, b.playerThreshold.GetMaskedColorValue(c, ColorChannels.Green | ColorChannels.Alpha), 5);
         Assert.Equal(0.4f, b.playerThreshold.GetMaskedColorValue(c, ColorChannels.Alpha));
@@ -49,7 +51,10 @@ public class MapBoundariesTests : SceneTest
         var sampler = new GameObject("Sampler").AddComponent<Scn_MapPositionSampler>();
         sampler.mapSize = new Vector2d(200, 100);
         sampler.mapOffset = new Vector2d(-50, 20);
+        var cube = GameObject.CreatePrimitive(PrimitiveType.Cube).GetComponent<Renderer>().sharedMaterial;
+        var colour = cube.color;
         sampler.CreatePreviewQuad();
+        Assert.True(cube.color == colour);
         var quad = sampler.PreviewQuad;
         Assert.Same(sampler.transform, quad.transform.parent);
         AssertNear(new Vector3(50, 100, 70), quad.transform.position);

@@ -21,6 +21,7 @@ public class OctreeTests : SceneTest
         AssertNear(new Vector3(10, 20, 28), (Vector3)q);
         Assert.Equal(1ul, tree.GetNearestAddress(new Vector3d(10, 20, 30 + 513), 10));
         Assert.Equal(1ul, new Octree(10).GetNearestAddress(new Vector3d(0, 512, 0), 10));
+        Assert.Equal(OctreeNav.EncodeAddress(1023, 512, 512, 10), new Octree(10).GetNearestAddress(new Vector3d(511.8, 0, 0), 10));
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Reflection;
 using BalsaCore;
 using BalsaCore.Scenery;
 using BalsaCore.Workshop;
@@ -38,6 +39,9 @@ public class TriggerAreaTests : SceneTest
         teleport.SendMessage("OnTriggerEnter", body);
         AssertNear(to.position, player.transform.position);
         Assert.True(to.rotation == player.transform.rotation);
+        // a masked collider with no activator leaves the one inside to exit
+        teleport.SendMessage("OnTriggerEnter", new GameObject("Other") { layer = 8 }.AddComponent<BoxCollider>());
+        typeof(Scn_TeleportTrigger).BaseType.GetMethod("OnTriggerExit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(teleport, new object[] { body });
 
         teleport.destination = null;
         Assert.False(player.OnTeleportEnter(teleport));

@@ -41,7 +41,7 @@ namespace BalsaCore
         comp = partModelTrf;
       }
 
-      return partModelTrf.Find(compUrl).GetComponent<T>();
+      return partModelTrf.Find(compUrl)?.GetComponent<T>();
     }
   }
 }

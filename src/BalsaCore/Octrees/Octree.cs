@@ -95,9 +95,12 @@ namespace BalsaCore.Octrees
       // The half-cell shift rounds to the nearest cell corner rather than flooring. With cell size
       // 1, x = 2.6 becomes 3.1, which gives 3.
       nn += Vector3d.one * cell_size * 0.5f; //now positions are allowed in the range of (0, rootsize+1*cell_size), and we normalize into addresses by dividing the ranges by cell sizes at the given level
-      ulong x = (ulong)(nn.x / cell_size);
-      ulong y = (ulong)(nn.y / cell_size);
-      ulong z = (ulong)(nn.z / cell_size);
+      // Within half a cell of the upper faces the nearest corner is the face itself, so the last
+      // cell is taken.
+      ulong last = (ulong)p - 1;
+      ulong x = Math.Min((ulong)(nn.x / cell_size), last);
+      ulong y = Math.Min((ulong)(nn.y / cell_size), last);
+      ulong z = Math.Min((ulong)(nn.z / cell_size), last);
 
       //ideally, our lookups require just the inputs of a position and a level ; and multiple positions should be able to resolve to the same address if they are within the same cell.
       address = OctreeNav.EncodeAddress(x, y, z, atLevel);

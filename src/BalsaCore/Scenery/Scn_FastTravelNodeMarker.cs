@@ -59,15 +59,19 @@ namespace BalsaCore.Scenery {
 			},
 		};
 		/// <summary>
-		/// Picking a built-in entry assigns that shared static PrefabData by reference, not as a
-		/// copy, so edits made through Settings land on the built-in entry itself.
+		/// Picking a built-in entry assigns a copy of that shared static PrefabData, so edits made
+		/// through Settings leave the built-in entry as it is.
 		/// </summary>
 		private void onBuiltInPrefabChg()
 		{
 			// "Custom" keeps whatever Settings already holds.
 			if (builtInPrefab != "Custom") {
 				var prefabToCopy = builtInPrefabs.FirstOrDefault(bip => bip.prefabName == builtInPrefab);
-				if (prefabToCopy != null) Settings = prefabToCopy;
+				if (prefabToCopy != null) Settings = new PrefabData {
+					prefabName = prefabToCopy.prefabName, transportName = prefabToCopy.transportName,
+					gizmoSize = prefabToCopy.gizmoSize, gizmoColor = prefabToCopy.gizmoColor,
+					arrival = prefabToCopy.arrival,
+				};
 			}
 		}
 

@@ -36,13 +36,14 @@ namespace BalsaCore.Scenery {
 
 			/// <summary>
 			/// Move is checked first, so a value above both thresholds reports Move. Comparisons
-			/// are strict, so a value equal to a threshold does not trigger that level.
+			/// are strict, so a value equal to a threshold does not trigger that level. A warn
+			/// threshold of 0 or less never warns.
 			/// </summary>
 			public Level Test(Color c, out float value) {
 				value = GetMaskedColorValue(c, colorMask);
 				
 				if (value > move) return Level.Move;
-				else if (value > warn) return Level.Warn;
+				else if (warn > 0 && value > warn) return Level.Warn;
 				else return Level.None;
 			}
 

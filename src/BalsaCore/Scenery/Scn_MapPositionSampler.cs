@@ -48,7 +48,9 @@ namespace BalsaCore.Scenery {
 			previewQuad.transform.rotation = Quaternion.LookRotation(Vector3.down, Vector3.forward);
 			previewQuad.transform.localScale = new Vector3((float)mapSize.x, (float)mapSize.y, 1);
 			var previewQMat = previewQuad.GetComponent<Renderer>();
-			// These calls edit the shared material, switching it to alpha-blended transparency.
+			// The quad gets its own copy of the default material, switched to alpha-blended
+			// transparency.
+			previewQMat.sharedMaterial = new Material(previewQMat.sharedMaterial);
 			previewQMat.sharedMaterial.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
 			previewQMat.sharedMaterial.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
 			previewQMat.sharedMaterial.SetInt("_ZWrite", 0);

@@ -22,8 +22,9 @@ namespace BalsaCore.Scenery
 		protected void OnTriggerEnter(Collider c) {
 			// Only colliders on layers in objectMask are considered.
 			if (((1 << c.gameObject.layer) & objectMask) != 0) {
-				activator = c.gameObject.GetComponentInParent<T>();
-				if (activator != null) {
+				var entering = c.gameObject.GetComponentInParent<T>();
+				if (entering != null) {
+					activator = entering;
 					enterer = c;
 					OnActivatorEnter(c, activator);
 				}

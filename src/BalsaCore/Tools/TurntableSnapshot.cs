@@ -16,7 +16,7 @@ namespace BalsaCore.Tools
     #region Snapshot
     /// <summary>
     /// The capture only starts in play mode, because it runs as a coroutine. The camera object is
-    /// destroyed after encoding, once OnComplete has run.
+    /// destroyed after encoding, once OnComplete has run, or at once outside play mode.
     /// </summary>
     public static void GenerateSnapshot(
         Vector3 wPivot, 
@@ -63,6 +63,11 @@ namespace BalsaCore.Tools
               UnityEngine.Object.DestroyImmediate(gCam.gameObject);
           }
         }));
+      }
+      else
+      {
+        UnityEngine.Object.DestroyImmediate(cam.targetTexture);
+        UnityEngine.Object.DestroyImmediate(cam.gameObject);
       }
     }
 

@@ -16,7 +16,7 @@ namespace BalsaCore.Workshop
     /// <summary>
     /// Falls back to the building's own transform when no origin is assigned.
     /// </summary>
-    public Transform Trf_AutoCloseOrigin => trf_autoCloseOrigin ?? transform;
+    public Transform Trf_AutoCloseOrigin => trf_autoCloseOrigin != null ? trf_autoCloseOrigin : transform;
     [SerializeField] protected Transform trf_autoCloseOrigin;
     public bool IsOpen;
     public WorkshopInterior Interior;

@@ -29,13 +29,15 @@ namespace Assets.scripts.vfx
 		protected override void OnInit()
 		{
 			// Edit mode edits the shared material. Play mode takes renderer.material, which is a
-			// per-renderer instance.
+			// per-renderer instance. Colours already taken from the same material are kept, since
+			// an intensity may have been applied to it since.
+			var prior = mat;
 			if (!Application.isPlaying)
 				mat = renderer?.sharedMaterial;
 			else
 				mat = renderer.material;
 
-			if (colourGradients.IsNullOrEmpty() || mat == null) return;
+			if (colourGradients.IsNullOrEmpty() || mat == null || mat == prior) return;
 
 			foreach (var item in colourGradients)
 			{
@@ -45,6 +47,12 @@ namespace Assets.scripts.vfx
 					item.c0 = mat.GetColor(item.colourPropName);
 				}
 			}
+		}
+
+		protected void OnDestroy()
+		{
+			// The play-mode instance belongs to this effect.
+			if (Application.isPlaying && mat != null) Destroy(mat);
 		}
 
 		protected override void OnSetEnabled(bool enable)

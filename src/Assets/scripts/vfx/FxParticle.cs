@@ -91,7 +91,7 @@ namespace Assets.scripts.vfx
 
         public override void Burst()
         {
-            pSystem.Play();
+            pSystem.Emit(burstCount);
         }
     }
 }
