@@ -277,7 +277,7 @@ namespace BalsaCore.Scenery
         /// </summary>
         protected Vector2 AbsPosToUV(Vector3d apos, Vector2 mapSize, Vector2 mapBLoffset)
         {
-            return new Vector2((float)((apos.x - (double)mapBLoffset.x) / (double)mapSize.x), (float)((apos.z - (double)mapBLoffset.y) / (double)mapSize.y));
+            return new Vector2((float)((apos.x - mapBLoffset.x) / mapSize.x), (float)((apos.z - mapBLoffset.y) / mapSize.y));
         }
 
         /// <summary>

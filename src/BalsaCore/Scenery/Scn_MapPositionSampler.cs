@@ -81,7 +81,6 @@ namespace BalsaCore.Scenery {
 		}
 
 		public void ClearPreviewQuad() {
-			var previewQuad = this.previewQuad;
 			if (previewQuad is null) return;
 			previewQuad.DestroyGameObjectImmediate();
 		}
