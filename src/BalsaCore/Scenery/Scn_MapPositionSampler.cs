@@ -47,19 +47,19 @@ namespace BalsaCore.Scenery {
 			previewQuad.transform.position = new Vector3((float)mapOffset.x + (float)mapSize.x*0.5f, 100, (float)mapOffset.y + (float)mapSize.y*0.5f);
 			previewQuad.transform.rotation = Quaternion.LookRotation(Vector3.down, Vector3.forward);
 			previewQuad.transform.localScale = new Vector3((float)mapSize.x, (float)mapSize.y, 1);
-			var previewQMat = previewQuad.GetComponent<Renderer>();
+			var previewQuadRenderer = previewQuad.GetComponent<Renderer>();
 			// The quad gets its own copy of the default material, switched to alpha-blended
 			// transparency.
-			previewQMat.sharedMaterial = new Material(previewQMat.sharedMaterial);
-			previewQMat.sharedMaterial.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
-			previewQMat.sharedMaterial.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
-			previewQMat.sharedMaterial.SetInt("_ZWrite", 0);
-			previewQMat.sharedMaterial.DisableKeyword("_ALPHATEST_ON");
-			previewQMat.sharedMaterial.EnableKeyword("_ALPHABLEND_ON");
-			previewQMat.sharedMaterial.DisableKeyword("_ALPHAPREMULTIPLY_ON");
-			previewQMat.sharedMaterial.renderQueue = (int)UnityEngine.Rendering.RenderQueue.Transparent;
-			previewQMat.sharedMaterial.mainTexture = map;
-			previewQMat.sharedMaterial.color = XKCDColors.A(Color.white, 0.75f);
+			previewQuadRenderer.sharedMaterial = new Material(previewQuadRenderer.sharedMaterial);
+			previewQuadRenderer.sharedMaterial.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
+			previewQuadRenderer.sharedMaterial.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
+			previewQuadRenderer.sharedMaterial.SetInt("_ZWrite", 0);
+			previewQuadRenderer.sharedMaterial.DisableKeyword("_ALPHATEST_ON");
+			previewQuadRenderer.sharedMaterial.EnableKeyword("_ALPHABLEND_ON");
+			previewQuadRenderer.sharedMaterial.DisableKeyword("_ALPHAPREMULTIPLY_ON");
+			previewQuadRenderer.sharedMaterial.renderQueue = (int)UnityEngine.Rendering.RenderQueue.Transparent;
+			previewQuadRenderer.sharedMaterial.mainTexture = map;
+			previewQuadRenderer.sharedMaterial.color = XKCDColors.A(Color.white, 0.75f);
 			// The collider is removed so the preview does not take part in physics.
 			DestroyImmediate(previewQuad.GetComponent<Collider>());
 		}
